@@ -24,6 +24,10 @@ namespace Android.App
 		readonly List<Activity> activities = new List<Activity> ();
 		readonly BlockingCollection<Action> queue = new BlockingCollection<Action> ();
 
+		Activity Top {
+			get { return activities [activities.Count - 1]; }
+		}
+
 		public Device (string dataFolder)
 		{
 			DataFolder = dataFolder;
@@ -92,7 +96,7 @@ namespace Android.App
 				words [0] = "screen";
 			}
 			return OnUiThread (() => {
-				var top = activities [activities.Count - 1];
+				var top = Top;
 				switch (words [0]) {
 				case "tap":
 					var view = top.FindViewById<View> (top.ResourceId ("Id", arg));
@@ -117,7 +121,7 @@ namespace Android.App
 					activities.Remove (top);
 					if (activities.Count == 0)
 						return "the app is closed";
-					activities [activities.Count - 1].Resume ();
+					Top.Resume ();
 					break;
 				case "screen":
 					break;
@@ -130,7 +134,7 @@ namespace Android.App
 
 		string Screen ()
 		{
-			var top = activities [activities.Count - 1];
+			var top = Top;
 			var screen = new StringBuilder (top.GetType ().GetCustomAttribute<ActivityAttribute> ().Label);
 			if (top.Window.Flags.HasFlag (WindowManagerFlags.KeepScreenOn))
 				screen.Append (", screen kept on");
