@@ -97,7 +97,7 @@ namespace OKToWake
 
 		async void Timer ()
 		{
-			while (true) {
+			while (!IsDestroyed) {
 				tvCurrentTime.Text = DateTime.Now.ToString ("t");
 				// Wake is checked only every 20 seconds, so the sun can appear up to that long
 				// after the wake time.
@@ -105,7 +105,7 @@ namespace OKToWake
 
 				// Waking only from ASLEEP keeps the check from interrupting a fade that is still
 				// running.
-				if (DateTime.Now > wakeTime && sleepState == sleepStates.ASLEEP)
+				if (!IsDestroyed && DateTime.Now > wakeTime && sleepState == sleepStates.ASLEEP)
 					wakeUpKid ();
 			}		
 		}

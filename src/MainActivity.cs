@@ -95,12 +95,12 @@ namespace OKToWake
 		}
 
 		/// <summary>
-		/// Runs for the life of the process with no cancellation, refreshing the shown time every
+		/// Runs until the activity is destroyed, refreshing the shown time every
 		/// 10 seconds.
 		/// </summary>
 		async void updateTime ()
 		{
-			while (true) {
+			while (!IsDestroyed) {
 				tvCurrentTime.Text = DateTime.Now.ToString ("t");
 				await Task.Delay (10000);
 			}

@@ -93,12 +93,19 @@ namespace OKToWake.Tests
 			Assert.Contains ("ivMain Visible image SleepStarSmaller filter #00000000", screen);
 		}
 
+		static WeakReference Top (Device device)
+		{
+			return new WeakReference (device.Top);
+		}
+
 		[Fact]
 		public void RotationRestartsASleepFadeAndKeepsSleep ()
 		{
 			var device = NewDevice ();
 			device.Launch ();
+			var main = Top (device);
 			device.Command ("tap ivPlay");
+			var night = Top (device);
 			Assert.Contains ("toast \"Goodnight\"", device.Command ("rotate"));
 			device.Command ("wait 4");
 			var screen = device.Command ("rotate");
@@ -106,6 +113,12 @@ namespace OKToWake.Tests
 			Assert.Contains ("image SleepStarSmaller", screen);
 			Assert.DoesNotContain ("Goodnight", screen);
 			Assert.Contains ("Set to wake at: " + At (7, 30), device.Command ("back"));
+			// The clock loops of the turned and closed screens end, and let them go.
+			device.Command ("rotate");
+			device.Command ("wait 21");
+			GC.Collect ();
+			Assert.False (main.IsAlive);
+			Assert.False (night.IsAlive);
 		}
 	}
 

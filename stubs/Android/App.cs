@@ -25,6 +25,7 @@ namespace Android.App
 		internal View Content;
 		public Intent Intent { get; set; }
 		public Window Window { get; } = new Window ();
+		public bool IsDestroyed { get; internal set; }
 
 		protected virtual void OnCreate (Bundle savedInstanceState)
 		{

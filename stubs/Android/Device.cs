@@ -24,7 +24,7 @@ namespace Android.App
 		readonly List<Activity> activities = new List<Activity> ();
 		readonly BlockingCollection<Action> queue = new BlockingCollection<Action> ();
 
-		Activity Top {
+		internal Activity Top {
 			get { return activities [activities.Count - 1]; }
 		}
 
@@ -115,10 +115,12 @@ namespace Android.App
 					var state = new Bundle ();
 					top.SaveState (state);
 					activities.Remove (top);
+					top.IsDestroyed = true;
 					Start (top.Intent, state);
 					break;
 				case "back":
 					activities.Remove (top);
+					top.IsDestroyed = true;
 					if (activities.Count == 0)
 						return "the app is closed";
 					Top.Resume ();
