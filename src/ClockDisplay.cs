@@ -48,7 +48,7 @@ namespace OKToWake
 			lOverlayControls.Visibility = ViewStates.Invisible;
 
 			//Wake time passed in from MainActivity
-			var wt = (long)Intent.GetLongExtra ("wakeTimeDate", 0);
+			var wt = Intent.GetLongExtra ("wakeTimeDate", 0);
 			// A missing extra comes back as 0, which leaves wakeTime at DateTime.MinValue so the
 			// timer wakes immediately once asleep.
 			if (wt != 0)
