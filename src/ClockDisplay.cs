@@ -142,11 +142,6 @@ namespace OKToWake
 
 		async void wakeUpKid ()
 		{
-			var ivMain = FindViewById<ImageView> (Resource.Id.ivMain);
-
-			Color cYellow = Color.Rgb (254, 255, 165);
-			Color cBlue =  Color.Rgb (24, 26, 48);
-
 			sleepState = sleepStates.TRANSISTION_TO_WAKE;
 
 			displayAsleep ();
