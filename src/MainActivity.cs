@@ -35,8 +35,6 @@ namespace OKToWake
 
 			SetContentView (Resource.Layout.ClockDisplay);
 
-			Color yellow = Color.ParseColor("#fffeffa5");
-
 			tvCurrentTime = FindViewById<TextView> (Resource.Id.tvCurrentTime);
 			lClock = FindViewById<LinearLayout> (Resource.Id.clockLayout);
 			tvWakeTime = FindViewById<TextView> (Resource.Id.tvWakeTime);
@@ -47,7 +45,7 @@ namespace OKToWake
 			ivSetWake = FindViewById<ImageView> (Resource.Id.ivSetWake);
 			ivSetCountdown = FindViewById<ImageView> (Resource.Id.ivSetCountdown);
 
-			lClock.SetBackgroundColor (yellow);
+			lClock.SetBackgroundColor (ClockDisplay.cYellow);
 			tvWakeTime.SetTextSize (Android.Util.ComplexUnitType.Sp, 15f);
 
 			tvCurrentTime.SetTextSize (Android.Util.ComplexUnitType.Sp, 15f);
