@@ -164,9 +164,7 @@ namespace OKToWake
 		{
 			// Linear blend per channel with integer division, pct 0 gives c1 and 100 gives c2;
 			// e.g. red 24 to 254 at 50 gives 139.
-			Color newColor = Color.Argb ((((c2.A - c1.A) * pct) / 100) + c1.A, (((c2.R - c1.R) * pct) / 100) + c1.R, (((c2.G - c1.G) * pct) / 100) + c1.G, (((c2.B - c1.B) * pct) / 100) + c1.B);//R,G,B
-
-			return newColor;
+			return Color.Argb ((((c2.A - c1.A) * pct) / 100) + c1.A, (((c2.R - c1.R) * pct) / 100) + c1.R, (((c2.G - c1.G) * pct) / 100) + c1.G, (((c2.B - c1.B) * pct) / 100) + c1.B);//R,G,B
 		}
 	}
 }

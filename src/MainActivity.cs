@@ -110,9 +110,7 @@ namespace OKToWake
 
 		void UpdateDisplay ()
 		{
-			string w = wakeTime.ToString ("t");
-
-			tvWakeTime.Text = "Set to wake at: " + w;
+			tvWakeTime.Text = "Set to wake at: " + wakeTime.ToString ("t");
 		}
 
 		private void TimePickerCallback (object sender, TimePickerDialog.TimeSetEventArgs e)
@@ -134,10 +132,9 @@ namespace OKToWake
 		private void CountdownPickerCallback (object sender, TimePickerDialog.TimeSetEventArgs e)
 		{		
 			if (++clickOnce == 1) {
-				DateTime now = DateTime.Now;
 				// The picked hour and minute are a duration added to now, e.g. 1:30 picked at
 				// 13:00 gives 14:30.
-				var cd = now.AddHours (e.HourOfDay).AddMinutes (e.Minute);
+				var cd = DateTime.Now.AddHours (e.HourOfDay).AddMinutes (e.Minute);
 
 				var edt = myPrefs.Edit ();
 				edt.PutInt ("CountdownHour", e.HourOfDay);
